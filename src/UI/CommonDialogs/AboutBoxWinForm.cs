@@ -208,7 +208,7 @@ namespace Sage.UI.CommonDialogs
 
 		private void AppendTextLine( RichTextBox textBox, string text, bool bBold, bool bIndented )
 		{
-			if ( textBox.Text.Length > 0 )		textBox.AppendText( "\r" );		// add carriage return if we had data in the rich text box already
+			if ( textBox.Text.Length > 0 )		textBox.AppendText( "\n" );		// start a new line if we had data in the rich text box already
 			// An empty line still gets the separator above it, so it appears as a blank line,
 			// except at the very start of the box.
 			if ( text == String.Empty )			return;
