@@ -337,10 +337,7 @@ namespace Sage.UI.CommonDialogs
         /// </summary>
         public int NumberOfProductInfoTextLines() 
         {
-            int iNumLines   = 2; // separator + All rights reserved
-
-            if (this.ShowEOS() || this.ShowTrimble())
-                iNumLines++; // EOS/Trimble corporate name
+            int iNumLines   = 3; // copyright + corporate name or suite and product + portions or Version
 
             if (this.ShowWintertree())
                 iNumLines += 2;
