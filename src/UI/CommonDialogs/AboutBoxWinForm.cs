@@ -215,21 +215,13 @@ namespace Sage.UI.CommonDialogs
 
 			textBox.AppendText( text );
 
-			if ( bBold | bIndented )
-			{
-				textBox.Find( text );	// select text we just added
-				if ( bBold )
-				{
-					// Keeps the family and size of the selected font and adds bold.
-					Font currentFont = new Font( textBox.SelectionFont.FontFamily, textBox.SelectionFont.Size, textBox.SelectionFont.Style | FontStyle.Bold );
-					textBox.SelectionFont = currentFont;
-				}
-				if ( bIndented )
-				{
-					// SelectionIndent is measured in pixels.
-					textBox.SelectionIndent = 10;
-				}
-			}
+			textBox.Select( textBox.TextLength - text.Length, text.Length );	// select text we just added
+			// Appended text takes on the formatting of the text before it, so bold and indent are
+			// set either way. The family and size of the selected font are kept.
+			FontStyle style = bBold ? textBox.SelectionFont.Style | FontStyle.Bold : textBox.SelectionFont.Style & ~FontStyle.Bold;
+			textBox.SelectionFont = new Font( textBox.SelectionFont.FontFamily, textBox.SelectionFont.Size, style );
+			// SelectionIndent is measured in pixels.
+			textBox.SelectionIndent = bIndented ? 10 : 0;
 		}
 
 		private void SystemInfoButton_Click( object sender, System.EventArgs e )
