@@ -136,7 +136,7 @@ namespace Sage.UI.CommonDialogs.Tests
 
 			Assert.Equal( new[] { "Error reading the product manifest: Suite 1.0 does not appear in manifest Office",
 			                      "Error reading the product manifest: Product ZZ does not appear in manifest Office version 9.8" },
-				log.Since( "TSApplicationData" ) );
+				log.ErrorsSince( "TSApplicationData" ) );
 		}
 
 		[Fact]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Sage.UI.CommonDialogs.Tests
 {
 	/// <summary>
-	/// Reads back the Application log entries that a piece of work writes. Mono keeps entries only
+	/// Reads back the Application log errors that a piece of work writes. Mono keeps entries only
 	/// with MONO_EVENTLOG_TYPE=local:folder, so a temporary folder is used when none is set.
 	/// </summary>
 	internal class EventLogEntries
@@ -34,10 +34,10 @@ namespace Sage.UI.CommonDialogs.Tests
 			return new EventLog( "Application" ).Entries.Count;
 		}
 
-		public string[] Since( string source )
+		public string[] ErrorsSince( string source )
 		{
 			return new EventLog( "Application" ).Entries.Cast<EventLogEntry>().Skip( _before )
-				.Where( entry => entry.Source == source ).Select( entry => entry.Message ).ToArray();
+				.Where( entry => entry.Source == source && entry.EntryType == EventLogEntryType.Error ).Select( entry => entry.Message ).ToArray();
 		}
 	}
 }

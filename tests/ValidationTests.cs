@@ -27,7 +27,7 @@ namespace Sage.UI.CommonDialogs.Tests
 
 			Assert.Equal( new[] { Strings.DialogTitleIsRequired, Strings.MissingRequiredBitmap,
 			                      Strings.MustHaveAtLeastOneLineOfTextForProductInfo2, Strings.MustHaveAtLeastOneLineOfTextForLicenseInfo2 },
-				log.Since( "AboutBox" ) );
+				log.ErrorsSince( "AboutBox" ) );
 		}
 
 		[Fact]
@@ -37,7 +37,7 @@ namespace Sage.UI.CommonDialogs.Tests
 			AboutBoxData data = ValidData();
 			data.hBitmapAboutBoxImage = new Bitmap( 550, 54 ).GetHbitmap();
 			Assert.False( new AboutBox().ValidData( data ) );
-			Assert.Equal( new[] { Strings.BitmapIsNotCorrectSize2 }, log.Since( "AboutBox" ) );
+			Assert.Equal( new[] { Strings.BitmapIsNotCorrectSize2 }, log.ErrorsSince( "AboutBox" ) );
 
 			data = ValidData();
 			data.LicenseRTFPath = Path.Combine( Path.GetTempPath(), "no such licence.rtf" );
