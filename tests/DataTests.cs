@@ -109,6 +109,9 @@ namespace Sage.UI.CommonDialogs.Tests
 			data.ShowTrimbleCopyright( true );
 			Assert.Equal( 8, data.AdditionalCopyrights );
 			Assert.Equal( "© 1986-2011 by Trimble Navigation Limited. All rights reserved.", data.ProductInfoTextLine( 1 ) );
+
+			data.ShowWintertreeCopyright( true );
+			Assert.Equal( "Sentry Spelling-Checker Engine © 2000 by Wintertree Software Inc. All rights reserved.", data.ProductInfoTextLine( 4 ) );
 		}
 
 		[Fact]
