@@ -118,6 +118,7 @@ namespace Sage.UI.CommonDialogs
 					EventLogger.WriteMessage( "AboutBox", Strings.BitmapIsNotCorrectSize2, MessageType.Error );
 					bValid = false;
 				}
+				bitmap.Dispose();
 			}
 
 			return bValid;

@@ -306,6 +306,7 @@ namespace Sage.UI.CommonDialogs
                     // GetHbitmap creates a new GDI handle on every get, and the caller must
                     // release it with DeleteObject.
                     pBitmap = bmp.GetHbitmap();
+                    bmp.Dispose();
                 }
                 catch (Exception)
                 {
