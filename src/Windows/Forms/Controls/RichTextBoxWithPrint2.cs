@@ -84,6 +84,8 @@ namespace Sage.Windows.Forms.Controls
 			Marshal.StructureToPtr( fmtRange, lparam, false );
 
 			res = SendMessage( Handle, EM_FORMATRANGE, wparam, lparam );
+			// A null range frees the formatting data that the control cached for this HDC.
+			SendMessage( Handle, EM_FORMATRANGE, IntPtr.Zero, IntPtr.Zero );
 			Marshal.FreeCoTaskMem( lparam );
 			e.Graphics.ReleaseHdc( hdc );
 
