@@ -182,6 +182,11 @@ namespace Sage.UI.CommonDialogs
 				{
 					components.Dispose();
 				}
+				// The picture box does not dispose the copy that Image.FromHbitmap made.
+				if (ProductBrandPictureBox.Image != null)
+				{
+					ProductBrandPictureBox.Image.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -266,6 +271,7 @@ namespace Sage.UI.CommonDialogs
 				if(key1 != null)
 				{
 					objRegKey = key1.GetValue("Path");
+					key1.Close();
 				}
 				else
 				{
@@ -283,6 +289,7 @@ namespace Sage.UI.CommonDialogs
 					if(key1 != null)
 					{
 						objRegKey = key1.GetValue("MSInfo");
+						key1.Close();
 						if(objRegKey != null)
 						{
 							strPath = Path.Combine(objRegKey.ToString(), "MSInfo32.exe");
@@ -318,6 +325,7 @@ namespace Sage.UI.CommonDialogs
 		{
 			EULADialogWinForm EULADialog = new EULADialogWinForm( _data );
 			EULADialog.ShowDialog( this );
+			EULADialog.Dispose();
 		}
 
 		private void AboutBox_Paint( object sender, System.Windows.Forms.PaintEventArgs args)

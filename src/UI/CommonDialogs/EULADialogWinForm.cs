@@ -177,6 +177,11 @@ namespace Sage.UI.CommonDialogs
 				{
 					components.Dispose();
 				}
+				// The picture box does not dispose the copy that Image.FromHbitmap made.
+				if (ProductBrandPictureBox.Image != null)
+				{
+					ProductBrandPictureBox.Image.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
