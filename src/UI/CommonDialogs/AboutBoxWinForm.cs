@@ -331,11 +331,11 @@ namespace Sage.UI.CommonDialogs
 		private void AboutBox_Paint( object sender, System.Windows.Forms.PaintEventArgs args)
 		{
 			Graphics g = args.Graphics;
-			Pen grayPen = new Pen(Color.Black, 2);
+			Pen blackPen = new Pen(Color.Black, 2);
 
                 // Fixed client coordinates; the line must be moved if the resource layout changes.
-                g.DrawLine(grayPen, 14, 350, 561, 350);
-			grayPen.Dispose();
+                g.DrawLine(blackPen, 14, 350, 561, 350);
+			blackPen.Dispose();
 		}
 	}
 }

@@ -189,10 +189,10 @@ namespace Sage.UI.CommonDialogs
 		private void EULADialog_Paint( object sender, System.Windows.Forms.PaintEventArgs args)
 		{
 			Graphics g = args.Graphics;
-			Pen grayPen = new Pen(Color.Black, 2);
+			Pen blackPen = new Pen(Color.Black, 2);
 			// Fixed client coordinates; the line must be moved if the resource layout changes.
-			g.DrawLine( grayPen, 14, 390, 561, 390 );
-			grayPen.Dispose();
+			g.DrawLine( blackPen, 14, 390, 561, 390 );
+			blackPen.Dispose();
 		}
 	}
 }
