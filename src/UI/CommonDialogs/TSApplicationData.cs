@@ -79,7 +79,7 @@ namespace Sage.UI.CommonDialogs
 
         internal bool ShowWintertree()
         {
-            return ((_AdditionalCopyrights & 1) != 0); ;  // Is Wintertree license active?
+            return ((_AdditionalCopyrights & 1) != 0);  // Is Wintertree license active?
         }
 
         internal bool ShowCypress()
