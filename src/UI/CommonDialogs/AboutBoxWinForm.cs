@@ -263,42 +263,42 @@ namespace Sage.UI.CommonDialogs
 			bool bFound = false;
 			strPath = String.Empty;
 
-			object objRegKey;
-			RegistryKey key1 = Registry.LocalMachine;
-			if(key1 != null)
+			object objRegValue;
+			RegistryKey regKey = Registry.LocalMachine;
+			if(regKey != null)
 			{
-				key1 = key1.OpenSubKey("Software\\Microsoft\\Shared Tools\\MSInfo");
-				if(key1 != null)
+				regKey = regKey.OpenSubKey("Software\\Microsoft\\Shared Tools\\MSInfo");
+				if(regKey != null)
 				{
-					objRegKey = key1.GetValue("Path");
-					key1.Close();
+					objRegValue = regKey.GetValue("Path");
+					regKey.Close();
 				}
 				else
 				{
-					objRegKey = null;
+					objRegValue = null;
 				}
 
 
-				if(objRegKey == null)
+				if(objRegValue == null)
 				{
-					key1 = Registry.LocalMachine;
-					if(key1 != null)
+					regKey = Registry.LocalMachine;
+					if(regKey != null)
 					{
-						key1 = key1.OpenSubKey("Software\\Microsoft\\Shared Tools Location");
+						regKey = regKey.OpenSubKey("Software\\Microsoft\\Shared Tools Location");
 					}
-					if(key1 != null)
+					if(regKey != null)
 					{
-						objRegKey = key1.GetValue("MSInfo");
-						key1.Close();
-						if(objRegKey != null)
+						objRegValue = regKey.GetValue("MSInfo");
+						regKey.Close();
+						if(objRegValue != null)
 						{
-							strPath = Path.Combine(objRegKey.ToString(), "MSInfo32.exe");
+							strPath = Path.Combine(objRegValue.ToString(), "MSInfo32.exe");
 						}
 					}
 				}
 				else
 				{
-					strPath = objRegKey.ToString();
+					strPath = objRegValue.ToString();
 				}
 
 				if(File.Exists(strPath))
